@@ -1,0 +1,11 @@
+/// <summary>
+/// The values are set by hand so that stored integers keep their meaning if members are reordered.
+/// </summary>
+public enum BlendMode {
+	Copy = 0,
+	Multiply = 1,
+	MultiplyDouble = 2,
+	Add = 3,
+	AddSmoooth = 4,
+	Blend = 5,
+}
