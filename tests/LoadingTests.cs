@@ -1,0 +1,22 @@
+using UnityEngine;
+using UnityEngine.Advertisements;
+using Xunit;
+
+public class LoadingTests {
+	[Fact]
+	public void StartsTheAdNetworksThenOpensTheMenuAfterSixSeconds() {
+		Game.Reset();
+		Engine.RegisterScene(0, () => new GameObject("Loading").AddComponent<Loading>());
+		Engine.RegisterScene(1, () => new GameObject("Menu"));
+		Engine.LoadScene(0);
+
+		Game.Run(5.9f);
+		Assert.Equal(0, Application.loadedLevel);
+		Assert.True(Advertisement.IsReady());
+		Assert.True(HZVideoAd.isAvailable("default"));
+		Assert.True(HZIncentivizedAd.isAvailable("default"));
+
+		Game.Run(0.2f);
+		Assert.Equal(1, Application.loadedLevel);
+	}
+}
