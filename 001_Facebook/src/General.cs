@@ -67,6 +67,9 @@ private bool once234;
 	void Start () {
 		// Resets time scale because earlier panels leave it at 0 when this scene is reloaded.
 		Time.timeScale = 1;
+		// pausegame is static and outlives the scene, so a race left while paused must not start
+		// paused.
+		pausegame = false;
 
 		cash = PlayerPrefs.GetInt ("CASH");
 
@@ -349,6 +352,7 @@ public void PauseGame(){
 		controlsPanel.SetActive(false);
 		quitgamePanel.GetComponent<TweenAlpha>().PlayForward();
 			mapcamera.SetActive(false);
+			pausegame=true;
 		}
 	public void QuitGameNoButton(){
 		Time.timeScale=1;
