@@ -6,8 +6,6 @@ public class LoadingTests {
 	[Fact]
 	public void StartsTheAdNetworksThenOpensTheMenuAfterSixSeconds() {
 		Game.Reset();
-		Engine.RegisterScene(0, () => new GameObject("Loading").AddComponent<Loading>());
-		Engine.RegisterScene(1, () => new GameObject("Menu"));
 		Engine.LoadScene(0);
 
 		Game.Run(5.9f);
@@ -18,5 +16,6 @@ public class LoadingTests {
 
 		Game.Run(0.2f);
 		Assert.Equal(1, Application.loadedLevel);
+		Assert.NotNull(Game.Object("MainMenu"));
 	}
 }
