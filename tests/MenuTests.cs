@@ -60,10 +60,10 @@ public class MenuTests {
 
 	[Fact]
 	public void BuyingALockedCarTakesItsPriceThenTheNextPressRacesIt() {
-		MainMenu menu = Game.Play();
+		Game.Play();
 		PlayerPrefs.SetInt("CASH", 25000);
 		Engine.LoadScene(1);
-		menu = Game.Find<MainMenu>("MainMenu");
+		MainMenu menu = Game.Find<MainMenu>("MainMenu");
 		menu.Previouscar();
 		Game.Run(0.1f);
 		menu.SelectButton();
