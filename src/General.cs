@@ -61,7 +61,7 @@ public UILabel reward;
 private bool once;
 private int cash;
 private bool check;
-private bool once234;
+private bool rewardpaid;
 
 	// Use this for initialization
 	void Start () {
@@ -173,9 +173,9 @@ public void ShareOnFB(){
 		second.text=Positions.secondposition;
 		third.text=Positions.thirdposition;
 
-		// once234 makes the reward count only once, even though this block runs every frame after
+		// rewardpaid makes the reward count only once, even though this block runs every frame after
 		// the delay.
-		if(once234==false)
+		if(rewardpaid==false)
 		{	
 
 
@@ -204,7 +204,7 @@ public void ShareOnFB(){
 				
 				
 				
-			once234 = true;
+			rewardpaid = true;
 		}
 
 			

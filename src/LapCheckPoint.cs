@@ -29,7 +29,7 @@ bool once = false;
 bool once2 =false;
 bool once3 =false;
 bool once4 =false;
-bool onceee = false;
+bool firstlapshown = false;
 
 
 public static int counter = 0;
@@ -150,10 +150,10 @@ bool newbestscore = false;
 		// counter 1 is the first lap, 2 and 3 the next, 4 the finish; counter goes up only in
 		// OnTriggerEnter.
 		if(counter == 1){timer+= Time.deltaTime;lapCounter.text="1/3";lapreminder.text = "1st LAP";
-		if(onceee==false){
+		if(firstlapshown==false){
 		showlapreminder= true;
 		lapreminder.enabled = true;
-		onceee = true;}
+		firstlapshown = true;}
 		
 		
 		}
